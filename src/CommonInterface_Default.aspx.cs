@@ -1,0 +1,9 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+public partial class CommonInterface_Default : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e){}
+}
