@@ -1,0 +1,21 @@
+-- 示例数据：两个店主各有一个店铺；wang 是下单的学生
+INSERT INTO Users (UserId, UserName, Password) VALUES (1, 'zhang', 'zhang123'), (2, 'li', 'li123'), (3, 'wang', 'wang123');
+INSERT INTO ShopTypes (ShopTypeId, Name, FlagName) VALUES (1, '餐饮', 'food');
+INSERT INTO ItemTypes (TypeId, Name, Belongs) VALUES (1, '盖饭', 'food'), (2, '饮料', 'food');
+INSERT INTO Shops (ShopId, BossId, Name, ShopTypeId, Notice) VALUES (1, 1, '张记快餐', 1, '本店今日营业'), (2, 2, '李家奶茶', 1, '新店开张');
+
+-- 今天的订单落在截止时间 12:00 的两边；更早的订单已送达
+INSERT INTO Orders (UserId, ShopId, OrderTime, ReceiverName, ShipAddr1, TotalPrice, Status, Phone) VALUES
+    (3, 1, datetime('now', 'localtime', 'start of day', '+9 hours'), '王小明', '东区 3 号楼 201', 15, 0, '13800000001'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '+10 hours'), '王小红', '东区 5 号楼 101', 22.5, 0, '13800000002'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '+13 hours'), '王小刚', '西区 1 号楼 305', 18, 0, '13800000003'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '+19 hours'), '王小丽', '西区 2 号楼 402', 30, 0, '13800000004'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '+8 hours'), '王小华', '南区 7 号楼 110', 12, 2, '13800000005'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-1 days', '+9 hours'), '王一', '东区 3 号楼 201', 10, 3, '13800000006'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-1 days', '+10 hours'), '王二', '东区 3 号楼 202', 11, 3, '13800000007'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-2 days', '+9 hours'), '王三', '东区 3 号楼 203', 12, 3, '13800000008'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-2 days', '+10 hours'), '王四', '东区 3 号楼 204', 13, 3, '13800000009'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-3 days', '+9 hours'), '王五', '东区 3 号楼 205', 14, 3, '13800000010'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-3 days', '+10 hours'), '王六', '东区 3 号楼 206', 15, 3, '13800000011'),
+    (3, 1, datetime('now', 'localtime', 'start of day', '-4 days', '+9 hours'), '王七', '东区 3 号楼 207', 16, 3, '13800000012'),
+    (3, 2, datetime('now', 'localtime', 'start of day', '+9 hours'), '王八', '北区 9 号楼 909', 9, 0, '13800000013');

@@ -1,0 +1,6 @@
+namespace TuanStu.BLL
+{
+    public class ItemType
+    {
+    }
+}
