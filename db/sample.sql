@@ -19,3 +19,13 @@ INSERT INTO Orders (UserId, ShopId, OrderTime, ReceiverName, ShipAddr1, TotalPri
     (3, 1, datetime('now', 'localtime', 'start of day', '-3 days', '+10 hours'), '王六', '东区 3 号楼 206', 15, 3, '13800000011'),
     (3, 1, datetime('now', 'localtime', 'start of day', '-4 days', '+9 hours'), '王七', '东区 3 号楼 207', 16, 3, '13800000012'),
     (3, 2, datetime('now', 'localtime', 'start of day', '+9 hours'), '王八', '北区 9 号楼 909', 9, 0, '13800000013');
+
+-- 第一家店的商品多于一页（每页 10 个）；第二家店一个商品
+INSERT INTO Items (ShopId, ListPrice, UnitPrice, Supplier, Status, Name, TypeId, Belongs, Hot) VALUES
+    (1, 15, 12, 1, 1, '宫保鸡丁饭', 1, 'food', 0), (1, 15, 12, 2, 1, '鱼香肉丝饭', 1, 'food', 0),
+    (1, 18, 15, 3, 1, '红烧牛肉饭', 1, 'food', 1), (1, 13, 10, 4, 1, '麻婆豆腐饭', 1, 'food', 0),
+    (1, 16, 14, 5, 1, '回锅肉饭', 1, 'food', 0), (1, 14, 12, 6, 1, '青椒肉丝饭', 1, 'food', 0),
+    (1, 12, 10, 7, 1, '番茄鸡蛋饭', 1, 'food', 0), (1, 20, 17, 8, 1, '土豆牛腩饭', 1, 'food', 0),
+    (1, 16, 13, 9, 1, '咖喱鸡饭', 1, 'food', 0), (1, 22, 18, 10, 1, '黑椒牛柳饭', 1, 'food', 0),
+    (1, 17, 15, 11, 1, '梅菜扣肉饭', 1, 'food', 0), (1, 6, 5, 12, 1, '柠檬茶', 2, 'food', 0),
+    (2, 10, 8, 1, 1, '珍珠奶茶', 2, 'food', 1);

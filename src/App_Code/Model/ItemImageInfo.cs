@@ -1,0 +1,9 @@
+namespace TuanStu.Model
+{
+    using System;
+
+    [Serializable]
+    public class ItemImageInfo
+    {
+    }
+}
