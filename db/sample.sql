@@ -29,3 +29,10 @@ INSERT INTO Items (ShopId, ListPrice, UnitPrice, Supplier, Status, Name, TypeId,
     (1, 16, 13, 9, 1, '咖喱鸡饭', 1, 'food', 0), (1, 22, 18, 10, 1, '黑椒牛柳饭', 1, 'food', 0),
     (1, 17, 15, 11, 1, '梅菜扣肉饭', 1, 'food', 0), (1, 6, 5, 12, 1, '柠檬茶', 2, 'food', 0),
     (2, 10, 8, 1, 1, '珍珠奶茶', 2, 'food', 1);
+
+-- 广告：Priority 1 为店铺广告，5 以上为首页广告，10 为顶级广告
+INSERT INTO Advertisements (ShopId, ShopName, ShopTypeId, Detail, Priority, StartDatetime, EndDatetime, Enabled) VALUES
+    (1, '张记快餐', 1, '满 20 元减 5 元', 1, datetime('now', 'localtime'), datetime('now', 'localtime', '+30 days'), 1),
+    (1, '张记快餐', 1, '红烧牛肉饭上首页', 5, datetime('now', 'localtime'), datetime('now', 'localtime', '+30 days'), 1),
+    (1, '张记快餐', 1, '开业大酬宾', 10, datetime('now', 'localtime'), datetime('now', 'localtime', '+30 days'), 1),
+    (2, '李家奶茶', 1, '第二杯半价', 1, datetime('now', 'localtime'), datetime('now', 'localtime', '+30 days'), 1);

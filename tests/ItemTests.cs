@@ -16,11 +16,6 @@ namespace TuanStu.Tests
             browser.SignIn("zhang", "zhang123").Wait();
         }
 
-        static string Row(string html, string name)
-        {
-            return Regex.Match(html, "<tr>(?:(?!<tr>).)*?" + name + ".*?</tr>", RegexOptions.Singleline).Value;
-        }
-
         [Fact]
         public async Task AddedItemWithImageIsListedAndEdited()
         {
@@ -30,7 +25,7 @@ namespace TuanStu.Tests
             Assert.EndsWith("/CommonInterface/ItemManage.aspx", browser.Url.ToString());
 
             await browser.PostBack(null, ("__EVENTTARGET", "TypesDropDownList"), ("TypesDropDownList", "2"));
-            Assert.Contains("<td>6.5</td>", Row(browser.Html, "酸梅汤"));
+            Assert.Contains("<td>6.5</td>", browser.Row("酸梅汤"));
             Assert.DoesNotContain("宫保鸡丁饭", browser.Html);
 
             await browser.PostBack(browser.ButtonAfter("酸梅汤", "编辑"));
@@ -71,11 +66,11 @@ namespace TuanStu.Tests
         {
             await browser.Get("CommonInterface/ItemManage.aspx");
             await browser.PostBack(browser.ButtonAfter("鱼香肉丝饭", "下架"));
-            Assert.Contains("<td>已下架</td>", Row(browser.Html, "鱼香肉丝饭"));
+            Assert.Contains("<td>已下架</td>", browser.Row("鱼香肉丝饭"));
             await browser.PostBack(browser.ButtonAfter("鱼香肉丝饭", "上架"));
-            Assert.Contains("<td>在售</td>", Row(browser.Html, "鱼香肉丝饭"));
+            Assert.Contains("<td>在售</td>", browser.Row("鱼香肉丝饭"));
             await browser.PostBack(browser.ButtonAfter("鱼香肉丝饭", "热卖"));
-            Assert.Contains("<td>是</td>", Row(browser.Html, "鱼香肉丝饭"));
+            Assert.Contains("<td>是</td>", browser.Row("鱼香肉丝饭"));
 
             await browser.PostBack("NextButton");
             Assert.Contains("梅菜扣肉饭", browser.Html);

@@ -128,6 +128,12 @@ namespace TuanStu.Tests
             return Regex.Match(Html.Substring(Html.IndexOf(text)), "<input type=\"submit\" name=\"([^\"]*)\" value=\"" + value + "\"").Groups[1].Value;
         }
 
+        // 含有文字 text 的表格行
+        public string Row(string text)
+        {
+            return Regex.Match(Html, "<tr>(?:(?!<tr>).)*?" + text + ".*?</tr>", RegexOptions.Singleline).Value;
+        }
+
         async Task<string> Read(HttpResponseMessage response)
         {
             Url = response.RequestMessage.RequestUri;
