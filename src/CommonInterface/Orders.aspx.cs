@@ -116,7 +116,7 @@ namespace TuanStu.Web
         protected void DeadLine_Click(object sender, EventArgs e)
         {
             string deadLine = System.DateTime.Now.ToString("yyyy-MM-dd ") + dropListDeadLine.SelectedValue;
-            Response.Redirect("~/CommonInterface/TodayOrders.aspx?deadline=" + deadLine);
+            Response.Redirect("~/CommonInterface/TodayOrders.aspx?deadline=" + Server.UrlEncode(deadLine));
         }
 
         #endregion
