@@ -12,8 +12,6 @@ namespace SqlServerStandIn
         public static readonly StandInFactory Instance = new StandInFactory();
 
         public override DbConnection CreateConnection() { return new StandInConnection(); }
-        public override DbCommand CreateCommand() { return new StandInCommand(new SqliteCommand()); }
-        public override DbParameter CreateParameter() { return new SqliteParameter(); }
     }
 
     public sealed class StandInConnection : DbConnection
