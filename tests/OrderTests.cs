@@ -54,5 +54,16 @@ namespace TuanStu.Tests
             await browser.Get("CommonInterface/ReadyPrint.aspx");
             Assert.Empty(Receivers());
         }
+
+        [Fact]
+        public async Task AUserWithoutAShopGetsTheErrorPage()
+        {
+            await browser.SignIn("wang", "wang123");
+            foreach (string page in new[] { "Orders.aspx", "TodayOrders.aspx?deadline=12:00", "ReadyPrint.aspx", "AddItem.aspx" })
+            {
+                await browser.Get("CommonInterface/" + page);
+                Assert.EndsWith("/Error.htm", browser.Url.ToString());
+            }
+        }
     }
 }

@@ -39,6 +39,11 @@ public partial class CommonInterface_AddItem : System.Web.UI.Page
 
         //初始化商铺信息
         ShopInfo shop = new TuanStu.BLL.Shop().GetShopByBossId(this.Profile.UserId);        
+        if (shop == null)
+        {
+            WebUtility.ReDirectToErrorOperate(this.Context);
+            return;
+        }
         this.ShopName.Text = shop.Name;       
         ShopType bll_st = new TuanStu.BLL.ShopType();
         ShopTypeInfo shopType = bll_st.GetShopType(shop.ShopTypeId);

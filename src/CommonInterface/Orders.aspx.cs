@@ -50,6 +50,11 @@ namespace TuanStu.Web
         private void OrderDataBind()
         {
             TuanStu.Model.ShopInfo shopInfo = shop.GetShopByBossId(Profile.UserId);
+            if (shopInfo == null)
+            {
+                WebUtility.ReDirectToErrorOperate(Context);
+                return;
+            }
             List<TuanStu.Model.OrderInfo> orders = order.GetOrdersByShopId(shopInfo.ShopId, 200).ToList<OrderInfo>();
 
             PrintOrders = orders;

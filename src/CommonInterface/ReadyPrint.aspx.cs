@@ -22,6 +22,11 @@ namespace TuanStu.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             ShopInfo shopInfo = shop.GetShopByBossId(Profile.UserId);
+            if (shopInfo == null)
+            {
+                WebUtility.ReDirectToErrorOperate(Context);
+                return;
+            }
             sql = "SELECT [Orders].[OrderId] as [OrderId] ,[UserId] ,[ShopId] ,[OrderTime] ,[ReceiverName] ,[ShipAddr1] ,[ShipAddr2] ,[TotalPrice] ,[AuthorizationNumber] ,[Status] ,[Phone] ,[LongCode] FROM [Orders] WHERE ShopId = " + shopInfo.ShopId + " and  [Status] = " + (int)EnumOrderStatus.ReadyPrint;
             OrderDataBind(sql);
         }

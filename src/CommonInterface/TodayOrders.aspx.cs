@@ -36,6 +36,11 @@ namespace TuanStu.Web
             }
 
             TuanStu.Model.ShopInfo shopInfo = shop.GetShopByBossId(Profile.UserId);
+            if (shopInfo == null)
+            {
+                WebUtility.ReDirectToErrorOperate(Context);
+                return;
+            }
             sql = "SELECT  [Orders].[OrderId] as [OrderId] ,[UserId] ,[ShopId] ,[OrderTime] ,[ReceiverName] ,[ShipAddr1] ,[ShipAddr2] ,[TotalPrice] ,[AuthorizationNumber] ,[Status] ,[Phone] ,[LongCode]  FROM [Orders]  WHERE ShopId = " + shopInfo.ShopId + " and ([Status] = " + (int)EnumOrderStatus.OrderReceived + " or [Status] = "+(int)EnumOrderStatus.Printed+") and (DATEDIFF(second, [OrderTime], '" + deadLineTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "') > 0)";
             OrderDataBind(sql);
         }
