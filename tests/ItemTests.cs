@@ -74,7 +74,11 @@ namespace TuanStu.Tests
 
             await browser.PostBack("NextButton");
             Assert.Contains("梅菜扣肉饭", browser.Html);
+            Assert.Contains("柠檬茶", browser.Html);
             Assert.DoesNotContain("宫保鸡丁饭", browser.Html);
+
+            await browser.PostBack(null, ("__EVENTTARGET", "TypesDropDownList"), ("TypesDropDownList", "2"));
+            Assert.Contains("柠檬茶", browser.Html);
         }
     }
 }

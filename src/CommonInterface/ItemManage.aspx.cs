@@ -90,6 +90,8 @@ namespace TuanStu.Web
             int ShopId = shopInfo.ShopId;
             int typeId = 0;
             IList<ItemInfo> itemsInfo = null;
+            //记住是否显示全部商品，翻页和操作后不变
+            ViewState["getAll"] = getAll;
 
             if (Int32.TryParse(TypesDropDownList.SelectedValue, out typeId) && !getAll)
             {
@@ -139,6 +141,7 @@ namespace TuanStu.Web
 
         protected void TypesDropDownList_SelectedIndexChanged(object sender, EventArgs e)
         {
+            CurrentPage.Text = "1";
             ItemsBind(false);
         }
 
@@ -197,7 +200,7 @@ namespace TuanStu.Web
                     break;
             }
 
-            ItemsBind(false);
+            ItemsBind(Equals(ViewState["getAll"], true));
         }
 
         public string GetTypeName(int typeId)
@@ -217,13 +220,13 @@ namespace TuanStu.Web
         protected void PreviewButton_Click(object sender, EventArgs e)
         {
             CurrentPage.Text = (Int32.Parse(CurrentPage.Text.Trim()) - 1).ToString();
-            ItemsBind(false);
+            ItemsBind(Equals(ViewState["getAll"], true));
         }
 
         protected void NextButton_Click(object sender, EventArgs e)
         {
             CurrentPage.Text = (Int32.Parse(CurrentPage.Text.Trim()) + 1).ToString();
-            ItemsBind(false);
+            ItemsBind(Equals(ViewState["getAll"], true));
         }
     }
 }
