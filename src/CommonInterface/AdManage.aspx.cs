@@ -104,7 +104,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
             {
                 advertisement = new TuanStu.BLL.Advertisement();
             }
-            if (advertisement.InsertAvertisement(item) != 0)
+            if (advertisement.InsertAdvertisement(item) != 0)
             {
                 WebUtility.SetCookies(this.Context, "post_result", "true", 1);
                 Response.Redirect(Request.Url.ToString());

@@ -17,9 +17,9 @@ namespace TuanStu.BLL
             return dal.GetAdvertisement(adId);
         }
 
-        public int InsertAvertisement(AdvertisementInfo ad)
+        public int InsertAdvertisement(AdvertisementInfo ad)
         {
-            return dal.InsertAvertisement(ad);
+            return dal.InsertAdvertisement(ad);
         }
 
         public int ChangeAdvertisement(AdvertisementInfo ad)

@@ -29,7 +29,7 @@ namespace TuanStu.SQLServerDAL
         /// <summary>
         /// 添加广告，AdId 由数据库生成；返回写入的行数
         /// </summary>
-        public int InsertAvertisement(AdvertisementInfo ad)
+        public int InsertAdvertisement(AdvertisementInfo ad)
         {
             return SqlHelper.ExecuteNonQuery("INSERT INTO [Advertisements] ([ShopId], [ShopName], [ShopTypeId], [Detail], [Image], [Priority], [StartDatetime], [EndDatetime], [Enabled]) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
                 ad.ShopId, ad.ShopName, ad.ShopTypeId, ad.Detail, ad.Image, ad.Priority, ad.StartDatetime, ad.EndDatetime, ad.Enabled);
