@@ -80,20 +80,20 @@ namespace TuanStu.Web
             //上传文件
             if (ImgUpload.HasFile)
             {
-                string fileNameFinaly = "";
+                string finalFileName = "";
                 string msg = "";
 
                 string saveDir = ConfigurationManager.AppSettings["AdImgUrl"].ToString();
-                bool ress = WebUtility.UploadFile(ref ImgUpload, saveDir,
-                                                  ref fileNameFinaly, ref msg);
+                bool uploaded = WebUtility.UploadFile(ref ImgUpload, saveDir,
+                                                      ref finalFileName, ref msg);
 
-                if (!ress)
+                if (!uploaded)
                 {
                     ClientScript.RegisterClientScriptBlock(GetType(), "发生错误", "<script>alert('" + msg + "');</script>");
                     return;
                 }
 
-                advertisementInfo.Image = fileNameFinaly;
+                advertisementInfo.Image = finalFileName;
             }
 
             TuanStu.BLL.Advertisement ad = new TuanStu.BLL.Advertisement();

@@ -81,7 +81,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
             //获取编辑人信息
             int shopId = shopitem.ShopId;
             string shopName = shopitem.Name;
-            string detatil = WebUtility.InputText(this.Detail_Box.Text,200);            
+            string detail = WebUtility.InputText(this.Detail_Box.Text,200);            
             //获取图片地址
             string imgUrlFile = "";
             if (ImgUpload.HasFile)
@@ -98,7 +98,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
             int shopTypeId = shopitem.ShopTypeId;
             int priority = 1;
             DateTime endDate = CalendarEndDate.SelectedDate;
-            AdvertisementInfo item = new AdvertisementInfo(-32768, shopId, shopName, shopTypeId, detatil, imgUrlFile, priority, System.DateTime.Now, endDate, true);
+            AdvertisementInfo item = new AdvertisementInfo(-32768, shopId, shopName, shopTypeId, detail, imgUrlFile, priority, System.DateTime.Now, endDate, true);
 
             if (advertisement == null)
             {

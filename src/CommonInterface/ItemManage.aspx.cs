@@ -134,7 +134,7 @@ namespace TuanStu.Web
 
         }
 
-        protected void shop_serch_button_Click(object sender, EventArgs e)
+        protected void shop_search_button_Click(object sender, EventArgs e)
         {
 
         }

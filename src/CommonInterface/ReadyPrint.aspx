@@ -9,7 +9,7 @@
             <ItemTemplate><uc:OrderDisplay ID="OrderPrintDisplay" runat="server" /></ItemTemplate>
         </asp:Repeater>
         <asp:Button ID="btnPrint" runat="server" Text="打印" OnClientClick="window.print();" OnClick="btnPrint_Click" />
-        <asp:Button ID="btnDelivered" runat="server" Text="已送达" OnClick="another_Click" />
+        <asp:Button ID="btnDelivered" runat="server" Text="已送达" OnClick="btnDelivered_Click" />
         <asp:Button ID="btnBack" runat="server" Text="返回" OnClick="Back_Click" />
     </form>
 </body>

@@ -53,14 +53,14 @@ namespace TuanStu.Web
             }
         }
 
-        private string Format(string str, int size, string instand = "0")
+        private string Format(string str, int size, string padding = "0")
         {
             string result = str;
             int offsetSize = size - result.Length;
 
             for (int i = 0; i < offsetSize; i++)
             {
-                result = instand + result;
+                result = padding + result;
             }
 
             return result;
@@ -78,7 +78,7 @@ namespace TuanStu.Web
             Response.Redirect("~/CommonInterface/Orders.aspx");
         }
 
-        protected void another_Click(object sender, EventArgs e)
+        protected void btnDelivered_Click(object sender, EventArgs e)
         {
 
             IList<OrderInfo> orders = OrdersRepeater.DataSource as IList<OrderInfo>;
