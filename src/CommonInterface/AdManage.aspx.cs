@@ -53,11 +53,11 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
         this.PageCount.Text = pd.PageCount.ToString();
         if (pd.CurrentPageIndex <= 0)
         {
-            this.PreviewButton.Visible = false;
+            this.PreviousButton.Visible = false;
         }
         else
         {
-            this.PreviewButton.Visible = true;
+            this.PreviousButton.Visible = true;
         }
         if (pd.CurrentPageIndex + 1 >= pd.PageCount)
         {
@@ -140,7 +140,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
         }
         Response.Redirect("~/CommonInterface/AdManage.aspx");
     }
-    protected void PreviewButton_Click(object sender, EventArgs e)
+    protected void PreviousButton_Click(object sender, EventArgs e)
     {
         CurrentPage.Text = (int.Parse(CurrentPage.Text.Trim()) - 1).ToString();
         AdDataBind();

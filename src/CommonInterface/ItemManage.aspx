@@ -27,7 +27,7 @@
                 </ItemTemplate>
             </asp:Repeater>
         </table>
-        <asp:Button ID="PreviewButton" runat="server" Text="上一页" OnClick="PreviewButton_Click" />
+        <asp:Button ID="PreviousButton" runat="server" Text="上一页" OnClick="PreviousButton_Click" />
         第 <asp:Label ID="CurrentPage" runat="server" Text="1" /> 页，共 <asp:Label ID="PageCount" runat="server" /> 页
         <asp:Button ID="NextButton" runat="server" Text="下一页" OnClick="NextButton_Click" />
     </form>

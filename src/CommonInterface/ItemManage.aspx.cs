@@ -116,11 +116,11 @@ namespace TuanStu.Web
 
             if (pd.CurrentPageIndex <= 0)
             {
-                PreviewButton.Visible = false;
+                PreviousButton.Visible = false;
             }
             else
             {
-                PreviewButton.Visible = true;
+                PreviousButton.Visible = true;
             }
 
             if (pd.CurrentPageIndex + 1 >= pd.PageCount)
@@ -217,7 +217,7 @@ namespace TuanStu.Web
             return "未分类";
         }
 
-        protected void PreviewButton_Click(object sender, EventArgs e)
+        protected void PreviousButton_Click(object sender, EventArgs e)
         {
             CurrentPage.Text = (Int32.Parse(CurrentPage.Text.Trim()) - 1).ToString();
             ItemsBind(Equals(ViewState["getAll"], true));
