@@ -20,7 +20,7 @@ namespace TuanStu.Tests
         public async Task AddedItemWithImageIsListedAndEdited()
         {
             await browser.Get("CommonInterface/AddItem.aspx");
-            await browser.PostBack("publish_Button", ("ItemName", "酸梅汤"), ("ListPrice", "8"), ("UnitPrice", "6.5"), ("SEQUNENE", "20"),
+            await browser.PostBack("publish_Button", ("ItemName", "酸梅汤"), ("ListPrice", "8"), ("UnitPrice", "6.5"), ("Sequence", "20"),
                 ("TypesDropDownList", "2"), ("ImgUpload", ("a.png", Encoding.ASCII.GetBytes("image"))));
             Assert.EndsWith("/CommonInterface/ItemManage.aspx", browser.Url.ToString());
 
@@ -43,7 +43,7 @@ namespace TuanStu.Tests
         public async Task BadPricesAndFilesGetThePagesMessages()
         {
             await browser.Get("CommonInterface/AddItem.aspx");
-            await browser.PostBack("publish_Button", ("ItemName", "坏价格"), ("ListPrice", "abc"), ("UnitPrice", "1"), ("SEQUNENE", "1"));
+            await browser.PostBack("publish_Button", ("ItemName", "坏价格"), ("ListPrice", "abc"), ("UnitPrice", "1"), ("Sequence", "1"));
             Assert.Contains("你填写的信息格式错误", browser.Html);
 
             await browser.PostBack("publish_Button", ("ListPrice", "2"), ("ImgUpload", ("a.txt", Encoding.ASCII.GetBytes("text"))));

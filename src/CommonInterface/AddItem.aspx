@@ -10,9 +10,9 @@
         <asp:CompareValidator runat="server" ControlToValidate="ListPrice" Operator="DataTypeCheck" Type="Double" Text="须为数字" /><br />
         现价：<asp:TextBox ID="UnitPrice" runat="server" />
         <asp:CompareValidator runat="server" ControlToValidate="UnitPrice" Operator="DataTypeCheck" Type="Double" Text="须为数字" /><br />
-        序号：<asp:TextBox ID="SEQUNENE" runat="server" />
-        <asp:RequiredFieldValidator runat="server" ControlToValidate="SEQUNENE" Text="必填" />
-        <asp:CompareValidator runat="server" ControlToValidate="SEQUNENE" Operator="DataTypeCheck" Type="Integer" Text="须为整数" /><br />
+        序号：<asp:TextBox ID="Sequence" runat="server" />
+        <asp:RequiredFieldValidator runat="server" ControlToValidate="Sequence" Text="必填" />
+        <asp:CompareValidator runat="server" ControlToValidate="Sequence" Operator="DataTypeCheck" Type="Integer" Text="须为整数" /><br />
         状态：<asp:DropDownList ID="StatusDropDownList" runat="server" />
         类别：<asp:DropDownList ID="TypesDropDownList" runat="server" />
         <asp:CheckBox ID="CheckHot" runat="server" Text="热卖" /><br />

@@ -75,7 +75,7 @@ public partial class CommonInterface_AddItem : System.Web.UI.Page
         int shopId = new TuanStu.BLL.Shop().GetShopByBossId(this.Profile.UserId).ShopId;
         decimal listPrice =Decimal.Parse(this.ListPrice.Text.Trim());
         decimal unitPrice = Decimal.Parse(this.UnitPrice.Text.Trim());
-        int supplier = int.Parse(this.SEQUNENE.Text.Trim());
+        int supplier = int.Parse(this.Sequence.Text.Trim());
         bool status=bool.Parse(this.StatusDropDownList.SelectedValue);
         int typeid = int.Parse(this.TypesDropDownList.SelectedValue);
         string name = WebUtility.InputText(this.ItemName.Text.Trim(),80);

@@ -8,7 +8,7 @@
         名称：<asp:TextBox ID="ItemName" runat="server" /><br />
         原价：<asp:TextBox ID="ListPrice" runat="server" /><br />
         现价：<asp:TextBox ID="UnitPrice" runat="server" /><br />
-        序号：<asp:TextBox ID="SEQUNENE" runat="server" /><br />
+        序号：<asp:TextBox ID="Sequence" runat="server" /><br />
         状态：<asp:DropDownList ID="StatusDropDownList" runat="server" />
         类别：<asp:DropDownList ID="TypesDropDownList" runat="server" />
         <asp:CheckBox ID="CheckHot" runat="server" Text="热卖" /><br />

@@ -86,18 +86,18 @@ public partial class CommonInterface_ItemEdit : System.Web.UI.Page
         this.StatusDropDownList.SelectedValue = itemInfo.Status.ToString();
         this.TypesDropDownList.SelectedValue = itemInfo.TypeId.ToString();
         this.ItemImage.ImageUrl = itemInfo.Image.ToString().Trim();
-        this.SEQUNENE.Text = itemInfo.Supplier.ToString().Trim();       
+        this.Sequence.Text = itemInfo.Supplier.ToString().Trim();       
         this.DescTextBox.Text = itemInfo.Descn;
     }
     protected void publish_Button_Click(object sender, EventArgs e)
     {
         //更改商品内容     
         itemInfo.Name = WebUtility.InputText(ItemName.Text.Trim(),80);
-        if (!string.IsNullOrEmpty(this.SEQUNENE.Text))
+        if (!string.IsNullOrEmpty(this.Sequence.Text))
         {
             try
             {
-                itemInfo.Supplier = int.Parse(this.SEQUNENE.Text.Trim());
+                itemInfo.Supplier = int.Parse(this.Sequence.Text.Trim());
             }
             catch { return;}
         }
