@@ -56,9 +56,9 @@ public partial class CommonInterface_ItemEdit : System.Web.UI.Page
     {
         //初始化类别列表
         ItemType bll_itypes=new TuanStu.BLL.ItemType();
-        ShopInfo bll_shop = shop.GetShopByBossId(this.Profile.UserId);
-        ShopTypeInfo bll_shoptype = new TuanStu.BLL.ShopType().GetShopType(bll_shop.ShopTypeId);
-        IList<ItemTypeInfo> typeList = bll_itypes.GetTypesByBelongs(bll_shoptype.FlagName);
+        ShopInfo shopInfo = shop.GetShopByBossId(this.Profile.UserId);
+        ShopTypeInfo shopTypeInfo = new TuanStu.BLL.ShopType().GetShopType(shopInfo.ShopTypeId);
+        IList<ItemTypeInfo> typeList = bll_itypes.GetTypesByBelongs(shopTypeInfo.FlagName);
         this.TypesDropDownList.DataSource = typeList;
         this.TypesDropDownList.DataTextField = "Name";        
         this.TypesDropDownList.DataValueField = "TypeId";
