@@ -120,19 +120,15 @@ public partial class CommonInterface_ItemEdit : System.Web.UI.Page
             return;
         }
         
-        bool status= bool.Parse(StatusDropDownList.SelectedValue);
-        itemInfo.Status = status;
-        bool hot = CheckHot.Checked;
-        itemInfo.Hot = hot;
-        int typeid = int.Parse(TypesDropDownList.SelectedValue.Trim());
-        itemInfo.TypeId =typeid;
+        itemInfo.Status = bool.Parse(StatusDropDownList.SelectedValue);
+        itemInfo.Hot = CheckHot.Checked;
+        itemInfo.TypeId = int.Parse(TypesDropDownList.SelectedValue.Trim());
         //确认是否修改图片
-        string result, new_image;
         if (ImgUpload.HasFile)
         {
             string ImgPathName = ConfigurationManager.AppSettings["ItemImgUrl"].ToString();            
-            new_image = "";            
-            result = "";
+            string new_image = "";            
+            string result = "";
             if (!WebUtility.UploadFile(ref ImgUpload, ImgPathName, ref new_image, ref result))
             {
                 Result_tip.Text = result;
