@@ -27,7 +27,7 @@ namespace TuanStu.Web
             {
                 try
                 {
-                    int id = Int32.Parse(Request.QueryString["id"].ToString());
+                    int id = Int32.Parse(Request.QueryString["id"]);
 
                     TuanStu.BLL.Advertisement ad = new TuanStu.BLL.Advertisement();
 
@@ -68,7 +68,7 @@ namespace TuanStu.Web
 
         public void Initialize()
         {
-            ShopName.Text = advertisementInfo.ShopName.ToString().Trim();
+            ShopName.Text = advertisementInfo.ShopName.Trim();
             AdvertisementImage.ImageUrl = advertisementInfo.Image;
             Detail_Box.Text = advertisementInfo.Detail.Trim();
             CalendarEndDate.SelectedDate = advertisementInfo.EndDatetime;

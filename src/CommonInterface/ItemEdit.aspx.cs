@@ -25,7 +25,7 @@ public partial class CommonInterface_ItemEdit : System.Web.UI.Page
             
             try
             {
-                int itemId = int.Parse(Request.QueryString["id"].ToString().Trim());
+                int itemId = int.Parse(Request.QueryString["id"].Trim());
                 itemInfo = new TuanStu.BLL.Item().GetItem(itemId);
                 int shopId = shop.GetShopByBossId(this.Profile.UserId).ShopId;
                 //检查是否是该店铺的商品
@@ -85,7 +85,7 @@ public partial class CommonInterface_ItemEdit : System.Web.UI.Page
         this.UnitPrice.Text = itemInfo.UnitPrice.ToString().Trim();
         this.StatusDropDownList.SelectedValue = itemInfo.Status.ToString();
         this.TypesDropDownList.SelectedValue = itemInfo.TypeId.ToString();
-        this.ItemImage.ImageUrl = itemInfo.Image.ToString().Trim();
+        this.ItemImage.ImageUrl = itemInfo.Image.Trim();
         this.Sequence.Text = itemInfo.Supplier.ToString().Trim();       
         this.DescTextBox.Text = itemInfo.Descn;
     }
