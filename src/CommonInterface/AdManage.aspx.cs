@@ -98,7 +98,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
             int shopTypeId = shopitem.ShopTypeId;
             int priority = 1;
             DateTime endDate = CalendarEndDate.SelectedDate;
-            AdvertisementInfo item = new AdvertisementInfo(-32768, shopId, shopName, shopTypeId, detail, imgUrlFile, priority, System.DateTime.Now, endDate, true);
+            AdvertisementInfo item = new AdvertisementInfo(short.MinValue, shopId, shopName, shopTypeId, detail, imgUrlFile, priority, System.DateTime.Now, endDate, true);
 
             if (advertisement == null)
             {
