@@ -23,7 +23,7 @@
                         <td><%# (bool)Eval("Enabled") ? "有效" : "已删除" %></td>
                         <td>
                             <asp:Button runat="server" Text="编辑" CommandName="Edit" CommandArgument='<%# Eval("AdId") %>' OnCommand="Ad_Command" />
-                            <asp:Button ID="Button2" runat="server" Text="删除" CommandName="Delete" CommandArgument='<%# Eval("AdId") %>' OnCommand="Ad_Command" />
+                            <asp:Button ID="DeleteButton" runat="server" Text="删除" CommandName="Delete" CommandArgument='<%# Eval("AdId") %>' OnCommand="Ad_Command" />
                             <asp:Button runat="server" Text="恢复" CommandName="Recover" CommandArgument='<%# Eval("AdId") %>' OnCommand="Ad_Command" />
                         </td>
                     </tr>

@@ -154,7 +154,7 @@ public partial class CommonInterface_AdManage : System.Web.UI.Page
     {
         if (e.Item.ItemType.Equals(ListItemType.AlternatingItem) || e.Item.ItemType.Equals(ListItemType.Item))
         {
-            Button btn_del = e.Item.FindControl("Button2") as Button;
+            Button btn_del = e.Item.FindControl("DeleteButton") as Button;
             Label lb_type = e.Item.FindControl("lbPriority") as Label;
             AdvertisementInfo al = e.Item.DataItem as AdvertisementInfo;
             if (al.Priority >= 5)
